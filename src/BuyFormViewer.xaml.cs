@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
-using PritaNix;
-using BelbeTia;
+using AbGui;
+using AbSettings;
 
 namespace ibanfinder
 {
@@ -25,7 +25,7 @@ namespace ibanfinder
             {
                 var i = new System.Windows.Media.Imaging.BitmapImage();
                 i.BeginInit();
-                i.UriSource = new Uri("pack://application:,,,/PritaNix;component/Images/person_v2.png");
+                i.UriSource = new Uri("pack://application:,,,/AbGui;component/Images/person_v2.png");
                 i.EndInit();
                 imagePerson.Source = i;
             }

@@ -1,12 +1,12 @@
 using System.Xml;
 using System.Xml.Linq;
-using GarmeTo;
-using PritaNix;
-using BelbeTia;
+using AbApi;
+using AbGui;
+using AbSettings;
 
 namespace ibanfinder
 {
-	internal class ibandfinderApiCall : GarmeToCall
+	internal class ibandfinderApiCall : AbApiCall
 	{
 		protected override void HandleCommands()
 		{

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using ibanfinder.ViewModel;
 using System.Windows.Media.Imaging;
 using ibanfinder.Utils;
-using Hardcodet.Wpf.TaskbarNotification;
+using H.NotifyIcon;
 using AbGui;
 using AbSettings;
 

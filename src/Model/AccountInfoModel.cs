@@ -1,4 +1,4 @@
-using BelbeTia;
+using AbSettings;
 
 namespace ibanfinder.Model
 {

@@ -1,5 +1,5 @@
 using System.Windows.Controls;
-using PritaNix;
+using AbGui;
 
 namespace ibanfinder.Controls.Buttons
 {

@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace ibanfinder.Controls.Buttons
+{
+    /// <summary>
+    /// Closes its window on a click.
+    /// </summary>
+    public partial class CloseButton : UserControl
+    {
+        public CloseButton()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            // Handled, so the window does not start a drag.
+            e.Handled = true;
+            Window.GetWindow(this).Close();
+        }
+    }
+}
