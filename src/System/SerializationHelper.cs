@@ -12,15 +12,14 @@ namespace System
 			using (MemoryStream stream = new MemoryStream())
 			{
 				serializer.Serialize(stream, o);
-				// Encoding.Default is the system code page; Deserialize uses the same one, so
-				// round trips match only on one machine.
-				return Encoding.Default.GetString(stream.ToArray());
+				// XmlSerializer writes UTF-8, so the text is read back as UTF-8.
+				return Encoding.UTF8.GetString(stream.ToArray());
 			}
 		}
 
 		public static object Deserialize(Type type, string xml)
 		{
-			byte[] data = Encoding.Default.GetBytes(xml);
+			byte[] data = Encoding.UTF8.GetBytes(xml);
 			using (MemoryStream stream = new MemoryStream(data))
 			{
 				XmlSerializer serializer = new XmlSerializer(type);
