@@ -69,6 +69,15 @@ namespace ibanfinder.Controls
 		{
 			this.textBoxAccountNumber.Focus();
 		}
+		/// <summary>
+		/// The four copy buttons put the value in their Tag on the clipboard.
+		/// </summary>
+		private void ButtonCopy_Click(object sender, RoutedEventArgs e)
+		{
+			string text = ((Button)sender).Tag as string;
+			if (!string.IsNullOrEmpty(text))
+				Clipboard.SetText(text);
+		}
 		public static void FocusIbanButton()
 		{
 			// Does nothing until an Overview has been created.
