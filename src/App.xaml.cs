@@ -154,7 +154,7 @@ namespace ibanfinder
 			{
 				try
 				{
-					AbApiCall apiCall = new AbApiCall();
+					AbApiCall apiCall = new ibandfinderApiCall();
 					apiCall.Call();
 				}
 				catch (Exception ex)
@@ -189,9 +189,9 @@ namespace ibanfinder
 
 			AbSettings.G.log("Logging initialize");
 
-			// The default true means a missing key counts as a first start; storing the date makes
-			// later reads return a non-bool stored value.
-			bool isThisTheFirstVeryTimeAppStartExecuted = AbSettings.G.Sk.GetValue("SettingKeyVeryFirstTimeInstallDate", true);
+			// The default true means a missing key counts as a first start; the flag is stored as
+			// false below, so the install date is written once.
+			bool isThisTheFirstVeryTimeAppStartExecuted = AbSettings.G.Sk.GetValue("SettingKeyIsVeryFirstTimeInstall", true);
 			if (isThisTheFirstVeryTimeAppStartExecuted)
 			{
 				AbSettings.G.Sk.SetEntry("SettingKeyVeryFirstTimeInstallDate", DateTime.Now);

@@ -115,7 +115,7 @@ namespace ibanfinder
 		}
 		private void Grid_Loaded(object sender, RoutedEventArgs e)
 		{
-
+			m_version.Text = G.S.AppVersion;
 		}
 
 		private void Link_Click_Kontocheck(object sender, MouseButtonEventArgs e)

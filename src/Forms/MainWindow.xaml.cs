@@ -4,6 +4,7 @@ using System.Windows.Input;
 using ibanfinder.ViewModel;
 using System.Windows.Media.Imaging;
 using ibanfinder.Utils;
+using ibanfinder.Controls.Buttons;
 using H.NotifyIcon;
 using AbGui;
 using AbSettings;
@@ -48,6 +49,9 @@ namespace ibanfinder.Forms
 			Instance = this;
 			InitializeComponent();
 			Icon = new BitmapImage(new Uri("iconfile.ico", UriKind.Relative));
+			// The title App.SetForegroundWindow() looks the window up by.
+			Title = AbSettings.G.S.ApplicationTitle;
+			m_title.Text = Title;
 
 			// Stored position, or 10,10 on first run.
 			int positionX = AbSettings.G.Sk.GetValue("Defaults.MainWindowPositionX", 10);
@@ -199,9 +203,12 @@ namespace ibanfinder.Forms
 
 		#region Methods
 
+		/// <summary>
+		/// The maximize button shows the restore glyph while the window is maximized.
+		/// </summary>
 		private void check()
 		{
-
+			m_maxBox.Modus = WindowState == WindowState.Maximized ? MinMaxButton.ModusTyps.Minimize : MinMaxButton.ModusTyps.Maximize;
 		}
 
 		#endregion Methods
@@ -214,6 +221,24 @@ namespace ibanfinder.Forms
 			{
 				check();
 			}
+		}
+
+		private void m_maxBox_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+		{
+			// Handled, so the window does not start a drag.
+			e.Handled = true;
+			WindowState = WindowState == WindowState.Maximized ? WindowState.Normal : WindowState.Maximized;
+			check();
+		}
+
+		private void m_settingsLink_Click(object sender, MouseButtonEventArgs e)
+		{
+			new SettingsView { Owner = this }.ShowDialog();
+		}
+
+		private void m_buyLink_Click(object sender, MouseButtonEventArgs e)
+		{
+			new BuyFormViewer { Owner = this }.ShowDialog();
 		}
 
 		#endregion Events
