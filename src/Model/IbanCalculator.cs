@@ -60,12 +60,13 @@ namespace ibanfinder.Model
 			if (ValidateBlz(blz))
 				m_banks.TryGetValue(blz.Replace(" ", ""), out bank);
 
-			info.ErrorCodeKto = ValidateKto(kto) ? 1 : ErrorCodeFailed;
-			info.ErrorTextKto = ValidateKto(kto) ? null : m_language.AccountNumberInvalid;
+			bool ktoValid = ValidateKto(kto);
+			info.ErrorCodeKto = ktoValid ? 1 : ErrorCodeFailed;
+			info.ErrorTextKto = ktoValid ? null : m_language.AccountNumberInvalid;
 			info.ErrorCodeBlz = bank != null ? 1 : ErrorCodeFailed;
 			info.ErrorTextBlz = bank != null ? null : ValidateBlz(blz) ? m_language.BankCodeUnknown : m_language.BankCodeInvalid;
 
-			if (info.ErrorCodeKto != 1 || bank == null)
+			if (!ktoValid || bank == null)
 			{
 				info.IBAN = null;
 				info.BIC = null;
