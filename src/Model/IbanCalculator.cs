@@ -57,14 +57,15 @@ namespace ibanfinder.Model
 		public void Calculate(string kto, string blz, AccountInfoModel info)
 		{
 			BankEntry bank = null;
-			if (ValidateBlz(blz))
+			bool blzValid = ValidateBlz(blz);
+			if (blzValid)
 				m_banks.TryGetValue(blz.Replace(" ", ""), out bank);
 
 			bool ktoValid = ValidateKto(kto);
 			info.ErrorCodeKto = ktoValid ? 1 : ErrorCodeFailed;
 			info.ErrorTextKto = ktoValid ? null : m_language.AccountNumberInvalid;
 			info.ErrorCodeBlz = bank != null ? 1 : ErrorCodeFailed;
-			info.ErrorTextBlz = bank != null ? null : ValidateBlz(blz) ? m_language.BankCodeUnknown : m_language.BankCodeInvalid;
+			info.ErrorTextBlz = bank != null ? null : blzValid ? m_language.BankCodeUnknown : m_language.BankCodeInvalid;
 
 			if (!ktoValid || bank == null)
 			{
