@@ -150,7 +150,7 @@ namespace ibanfinder
 		public void InitApp()
 		{
 			// Begin initialize API Call. Do this asynconously to improve execution time.
-			ThreadPool.QueueUserWorkItem(param0 =>
+			ThreadPool.QueueUserWorkItem(state =>
 			{
 				try
 				{
@@ -213,7 +213,7 @@ namespace ibanfinder
 		/// </summary>
 		public static void CheckForUpdates(bool duringStartup = false)
 		{
-			ThreadPool.QueueUserWorkItem(param0 =>
+			ThreadPool.QueueUserWorkItem(state =>
 			{
 				try
 				{
@@ -240,7 +240,7 @@ namespace ibanfinder
 							AbGui.Controls.NotifyIcon.BalloonModel m = new AbGui.Controls.NotifyIcon.BalloonModel();
 							m.Text = C.L.NoUpdateFound;
 							m.ButtonText = C.L.MsgBox_OK;
-							m.ButtonCommand = new DelegateCommand((object @as) =>
+							m.ButtonCommand = new DelegateCommand((object parameter) =>
 							{
 								AbGui.Controls.NotifyIcon.NotificationScheduler.Instance.CloseBalloon();
 							});
@@ -342,7 +342,7 @@ namespace ibanfinder
 
 				// The process is killed 500 ms after exit to end any thread-pool work that would
 				// keep it alive.
-				ThreadPool.QueueUserWorkItem(param0 =>
+				ThreadPool.QueueUserWorkItem(state =>
 				{
 					Thread.Sleep(500);
 					Process.GetCurrentProcess().Kill();

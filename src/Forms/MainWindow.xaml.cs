@@ -36,7 +36,7 @@ namespace ibanfinder.Forms
 		{
 			get
 			{
-				return new AbGui.Commands.DelegateCommand((param0) =>
+				return new AbGui.Commands.DelegateCommand((parameter) =>
 				{
 					this.Close();
 				});
