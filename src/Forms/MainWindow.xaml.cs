@@ -144,8 +144,7 @@ namespace ibanfinder.Forms
 				this.Cursor = ((System.Windows.Controls.UserControl)Resources["CursorGrabHand"]).Cursor; // Set Custom Cursor
 				if (e.LeftButton == MouseButtonState.Pressed)
 				{
-					System.Windows.IInputElement relativeTo = this;
-					var point = e.MouseDevice.GetPosition(relativeTo);
+					var point = e.MouseDevice.GetPosition(this);
 					// Dragging a maximized window first restores it and places it under the cursor
 					// at the same offset it was grabbed at.
 					if (WindowState == WindowState.Maximized)
