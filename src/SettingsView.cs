@@ -38,7 +38,7 @@ namespace ibanfinder
 				}
 			}
 		}
-		private readonly ICommand _closeMainWindowCommand = new DelegateCommand(param =>
+		private readonly ICommand _closeWindowCommand = new DelegateCommand(param =>
 			{
 				// Closes whichever window Instance holds, not necessarily the one whose binding
 				// ran the command; does nothing if none exists.
@@ -48,7 +48,7 @@ namespace ibanfinder
 		{
 			get
 			{
-				return _closeMainWindowCommand;
+				return _closeWindowCommand;
 			}
 		}
 		//##################################################################################################################################
