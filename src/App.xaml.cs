@@ -154,7 +154,7 @@ namespace ibanfinder
 			{
 				try
 				{
-					AbApiCall apiCall = new ibandfinderApiCall();
+					AbApiCall apiCall = new ibanfinderApiCall();
 					apiCall.Call();
 				}
 				catch (Exception ex)

@@ -17,7 +17,7 @@ namespace ibanfinder.Tests
 			File.WriteAllText(answer, "<answer><ChangeApiKeyTo>new key</ChangeApiKeyTo><UpdateAvailableAt>https://localhost/update</UpdateAvailableAt></answer>");
 			try
 			{
-				ibandfinderApiCall call = new ibandfinderApiCall();
+				ibanfinderApiCall call = new ibanfinderApiCall();
 				bool finished = false;
 				call.ApiCallFinished += (sender, e) => finished = true;
 

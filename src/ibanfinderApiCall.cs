@@ -6,7 +6,7 @@ using AbSettings;
 
 namespace ibanfinder
 {
-	internal class ibandfinderApiCall : AbApiCall
+	internal class ibanfinderApiCall : AbApiCall
 	{
 		protected override void HandleCommands()
 		{
