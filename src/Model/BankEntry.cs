@@ -14,7 +14,10 @@ namespace ibanfinder.Model
 		public string Zahl { get; set; }
 		public string BIC { get; set; }
 		public string checknumber { get; set; }
-		public string MysteriousNumber { get; set; }
+		/// <summary>
+		/// The bank code file's Merkmal: 1 for the bank's own entry of its code, 2 for a branch.
+		/// </summary>
+		public string Merkmal { get; set; }
 		public string replacementBLZ { get; set; }
 
 		/// <summary>
@@ -26,7 +29,7 @@ namespace ibanfinder.Model
 			BankEntry entry = new BankEntry()
 			{
 				BLZ = line.Substring( 0, 8 ),
-				MysteriousNumber = line.Substring( 8, 1 ),
+				Merkmal = line.Substring( 8, 1 ),
 				Name = line.Substring( 9, 50 ).Trim(),
 				PLZ = line.Substring( 67, 5 ),
 				Ort = line.Substring( 72, 35 ).Trim(),
